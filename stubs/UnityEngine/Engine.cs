@@ -49,7 +49,7 @@ namespace UnityEngine
             foreach (var body in Active().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
             {
                 var at = body.transform.position;
-                body.transform.position = new Vector3(at.x + body.velocity.x * Time.deltaTime, at.y + body.velocity.y * Time.deltaTime, at.z);
+                body.transform.position = new Vector3(at.x + body.velocity.x * Time.deltaTime, at.y + body.velocity.y * Time.deltaTime);
             }
             Triggers();
             foreach (var button in clicks) button.onClick.Invoke();
