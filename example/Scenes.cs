@@ -84,6 +84,11 @@ public static class Scenes
         manager.playerAnim = manager.thePlayer.AddComponent<Animator>();
 
         var songParts = new[] { Clip("songPart1"), Clip("songPart2"), Clip("songPart3"), Clip("songPart4") };
+        // made before the hit zone, so that a key plays its part before the hit zone counts it as a miss
+        manager.musicPlayer = Make("Music Player", 0, -6);
+        manager.musicPlayer.AddComponent<AudioSource>();
+        var song = manager.musicPlayer.AddComponent<PlaySong>();
+        (song.songPart1, song.songPart2, song.songPart3, song.songPart4) = (songParts[0], songParts[1], songParts[2], songParts[3]);
         var hitZone = Make("Hit Zone", 0, 3).AddComponent<HitZoneCode>();
         hitZone.gameObject.AddComponent<AudioSource>();
         hitZone.gameObject.AddComponent<BoxCollider2D>();
@@ -105,10 +110,6 @@ public static class Scenes
         reset.tag = "reset";
         reset.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
 
-        manager.musicPlayer = Make("Music Player", 0, -6);
-        manager.musicPlayer.AddComponent<AudioSource>();
-        var song = manager.musicPlayer.AddComponent<PlaySong>();
-        (song.songPart1, song.songPart2, song.songPart3, song.songPart4) = (songParts[0], songParts[1], songParts[2], songParts[3]);
         song.myRhytCode = hitZone;
         manager.bgmPlayer = Make("BGM Player", 1, -6);
 

@@ -113,6 +113,7 @@ public class Jobs : Play
     public void EachKeyPlaysItsSongPartUntilTheFirstMiss(string key, int part)
     {
         Load("Cena teste");
+        Time.unscaledDeltaTime = 0.01f;
         Line(key);
         Line(key);
         Assert.Equal("Music Player plays songPart" + part, Assert.Single(Regex.Matches(log.ToString(), "Music Player plays .*")).Value.TrimEnd());

@@ -17,6 +17,7 @@ public abstract class Play
     protected void Load(string scene)
     {
         Console.SetOut(log);
+        Time.unscaledDeltaTime = 0.02f;
         Scenes.Register();
         SceneManager.LoadScene(scene);
         Line("");

@@ -14,6 +14,7 @@ public class Rules : Play
         Hit("W");
         Hit("D");
         Hit("S");
+        Hit("A");
         Assert.Equal(0, Find<GameManager>().playerScore);
         Assert.All(enemies, enemy => Assert.True(enemy));
         Assert.DoesNotContain("PerformAttack", log.ToString());

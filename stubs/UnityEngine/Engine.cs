@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> destroying = new();
         internal static readonly List<Call> invokes = new();
         internal static float clock;
+        static float physics;
         static List<(Collider2D, Collider2D)> touching = new();
         static readonly Dictionary<(System.Type, string), MethodInfo> methods = new();
 
@@ -45,7 +46,8 @@ namespace UnityEngine
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
-            foreach (var behaviour in Behaviours().Where(b => b.started)) Send(behaviour, "FixedUpdate");
+            for (physics += Time.deltaTime; physics >= Time.fixedDeltaTime; physics -= Time.fixedDeltaTime)
+                foreach (var behaviour in Behaviours().Where(b => b.started)) Send(behaviour, "FixedUpdate");
             foreach (var body in Active().SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
             {
                 var at = body.transform.position;

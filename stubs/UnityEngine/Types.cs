@@ -42,7 +42,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
-        public static float unscaledDeltaTime => 0.02f;
+        // the host's frame length; physics steps every fixedDeltaTime of game time
+        public static float unscaledDeltaTime = 0.02f;
+        public static float fixedDeltaTime = 0.02f;
         public static float deltaTime => unscaledDeltaTime * timeScale;
     }
 

@@ -258,6 +258,7 @@ public class HitZoneCode : MonoBehaviour
 
         if (combou == true)
         {
+            combou = false;
             if (numberOne == 2)
             {
                 if (numberTwo == 4)

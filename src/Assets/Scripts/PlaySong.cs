@@ -20,7 +20,7 @@ public class PlaySong : MonoBehaviour
         songSource = GetComponent<AudioSource>();
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (myRhytCode.erroCombo == false)
         {
