@@ -275,7 +275,7 @@ public class HitZoneCode : MonoBehaviour
                         songSource.clip = songPart1;
                         songSource.Play();
                         playerAnim.SetTrigger("PerformAttack");
-                        SoundwaveScript soundwave1 = Instantiate(soundwaveSpawn1, playerPos);
+                        Instantiate(soundwaveSpawn1, playerPos);
                         Debug.Log("COMBOU 1");
                     }
                 }
@@ -294,7 +294,7 @@ public class HitZoneCode : MonoBehaviour
                         songSource.clip = songPart2;
                         songSource.Play();
                         playerAnim.SetTrigger("PerformAttack");
-                        SoundwaveScript soundwave2 = Instantiate(soundwaveSpawn2, playerPos);
+                        Instantiate(soundwaveSpawn2, playerPos);
                         Debug.Log("COMBOU 2");
                     }
                 }
@@ -313,7 +313,7 @@ public class HitZoneCode : MonoBehaviour
                         songSource.clip = songPart3;
                         songSource.Play();
                         playerAnim.SetTrigger("PerformAttack");
-                        SoundwaveScript soundwave3 = Instantiate(soundwaveSpawn3, playerPos);
+                        Instantiate(soundwaveSpawn3, playerPos);
                         Debug.Log("COMBOU 3");
                     }
                 } else if (numberTwo == 3){
@@ -329,7 +329,7 @@ public class HitZoneCode : MonoBehaviour
                         songSource.clip = songPart4;
                         songSource.Play();
                         playerAnim.SetTrigger("PerformAttack");
-                        SoundwaveScript soundwave4 = Instantiate(soundwaveSpawn4, playerPos);
+                        Instantiate(soundwaveSpawn4, playerPos);
                         Debug.Log("COMBOU 4");
                     }
                 }
