@@ -21,7 +21,7 @@ public class Spawner : MonoBehaviour
         {
             spawnTimer -= Time.deltaTime;
         }else {
-            GameObject enemyIt = Instantiate(theEnemy, myPos);
+            Instantiate(theEnemy, myPos);
 
             spawnTimer = spawnTimerAux;
         }

@@ -68,21 +68,21 @@ public class SpawnerManager : MonoBehaviour
         if (actualSpawner == 1)
         {
             spawnerPos = spawner1.transform;
-            EnemyMovement enemyIt = Instantiate(enemyCode, spawnerPos.position, spawnerPos.rotation);
+            Instantiate(enemyCode, spawnerPos.position, spawnerPos.rotation);
         }else if (actualSpawner == 2)
         {
             spawnerPos = spawner2.transform;
-            EnemyMovement enemyIt = Instantiate(enemyCode2, spawnerPos.position, spawnerPos.rotation);
+            Instantiate(enemyCode2, spawnerPos.position, spawnerPos.rotation);
         }
         else if (actualSpawner == 3)
         {
             spawnerPos = spawner3.transform;
-            EnemyMovement enemyIt = Instantiate(enemyCode3, spawnerPos.position, spawnerPos.rotation);
+            Instantiate(enemyCode3, spawnerPos.position, spawnerPos.rotation);
         }
         else if (actualSpawner == 4)
         {
             spawnerPos = spawner4.transform;
-            EnemyMovement enemyIt = Instantiate(enemyCode4, spawnerPos.position, spawnerPos.rotation);
+            Instantiate(enemyCode4, spawnerPos.position, spawnerPos.rotation);
         }
     }
 

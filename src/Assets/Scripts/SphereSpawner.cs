@@ -11,7 +11,7 @@ public class SphereSpawner : MonoBehaviour
     void Start()
     {
         spawnTimer = spawnTimerAux;
-        SphereCode teste = Instantiate(theSphere, myPos.position, myPos.rotation);
+        Instantiate(theSphere, myPos.position, myPos.rotation);
     }
 
     // Update is called once per frame
@@ -25,7 +25,7 @@ public class SphereSpawner : MonoBehaviour
         {
 
 
-            SphereCode dropping = Instantiate(theSphere, myPos.position, myPos.rotation);
+            Instantiate(theSphere, myPos.position, myPos.rotation);
             
             spawnTimer = spawnTimerAux;
         }
